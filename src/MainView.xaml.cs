@@ -151,6 +151,7 @@ namespace Beldevo.Year_2018_Rep.General
 
                     //窗口闭合时解绑
                     CurrentMdiChild.Closed += new RoutedEventHandler(mdic_Closed);
+                    CurrentMdiChild.Loaded += new RoutedEventHandler(child_Loaded);
                     (control as MdiChild).IsModal = true;
                     // The child is modal and the menu is disabled, so only one child is open at a
                     // time. That lets CurrentMdiChild stand for the window being closed.

@@ -14,8 +14,6 @@ namespace Beldevo.Year_2018_Rep.General
     /// </summary>
     public partial class MainView : UserControl
     {
-        private int loadedYear;
-
         private MdiChild CurrentMdiChild;
 
         private RelayCommand<string> MenuCommand;

@@ -150,10 +150,10 @@ namespace Beldevo.Year_2018_Rep.General
                     //窗口闭合时解绑
                     CurrentMdiChild.Closed += new RoutedEventHandler(mdic_Closed);
                     CurrentMdiChild.Loaded += new RoutedEventHandler(child_Loaded);
-                    (control as MdiChild).IsModal = true;
+                    CurrentMdiChild.IsModal = true;
                     // The child is modal and the menu is disabled, so only one child is open at a
                     // time. That lets CurrentMdiChild stand for the window being closed.
-                    mdiContainer.Children.Add(control as MdiChild);
+                    mdiContainer.Children.Add(CurrentMdiChild);
                     menu.IsEnabled = false;
                 }
             }

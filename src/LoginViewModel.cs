@@ -17,7 +17,7 @@ namespace Beldevo.Year_2018_Rep.General
 
         private ObservableCollection<int> _Years;
         private int _SelectedYear;
-        private bool _loadingVisiable;
+        private bool _loadingVisible;
         private string _loadingTip;
         #endregion
 
@@ -69,10 +69,10 @@ namespace Beldevo.Year_2018_Rep.General
         /// </summary>
         public bool LoadingVisible
         {
-            get { return _loadingVisiable; }
+            get { return _loadingVisible; }
             set
             {
-                _loadingVisiable = value;
+                _loadingVisible = value;
                 this.RaisePropertyChanged("LoadingVisible");
             }
         }

@@ -75,7 +75,6 @@ namespace Beldevo.Year_2018_Rep.General
         {
             Dictionary<string, Assembly> assemblies = new Dictionary<string, Assembly>();
             string assemblyPath = string.Empty;
-            bool load = true;
             for (int i = 0; i < _yearModule.ExternalAssemblies.Count; i++)
             {
                 assemblyPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _yearModule.ExternalAssemblies[i]);
@@ -88,14 +87,11 @@ namespace Beldevo.Year_2018_Rep.General
                 }
                 else
                 {
-                    load = false;
                     // Throwing here means a missing file never yields a partial dictionary; the
                     // caller gets the exception instead.
                     throw new FileLoadException("找不到组件" + assemblyPath);
                 }
             }
-            if (!load)
-            { return null; }
             return assemblies;
         }
 

@@ -99,7 +99,7 @@ namespace Beldevo.Year_2018_Rep.General
                 txt_lastAccount.Text = UserContext.Instance.ComparSetting.LastAccountName;
             }
 
-            this.txt_comour.Text = UserContext.Instance.Version;
+            this.txt_version.Text = UserContext.Instance.Version;
         }
 
         /// <summary>
